@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Any collider entering shows the renderer; any exit hides it again.
+/// </summary>
+public class ToggleObjectTrigger : MonoBehaviour {
+
+	void  Awake (){
+		GetComponent<Renderer> ().enabled = false;
+	}
+
+	void  OnTriggerEnter ( ){
+		GetComponent<Renderer> ().enabled = true;
+	}
+
+	void  OnTriggerExit ( ){
+		GetComponent<Renderer> ().enabled = false;
+	}
+}
