@@ -7,7 +7,7 @@ public class RearViewMirrorCam : MonoBehaviour
 	/// </summary>
 	public static Camera MyCamera = null;
 
-    private Renderer[] Renderers;
+    public Renderer[] Renderers;
 
     private int renderMirrorPref;
 

@@ -1,0 +1,7 @@
+mergeInto(LibraryManager.library, {
+
+	openWindow: function (url) {
+		window.open(UTF8ToString(url));
+	}
+
+});
