@@ -35,6 +35,29 @@ static class World
 		Engine.Step();
 	}
 
+	/// <summary>
+	/// Plays the race, the player's car driving, until that time.
+	/// </summary>
+	public static void PlayUntil(float time)
+	{
+		while (Time.time < time - 1e-4f)
+		{
+			Scenes.Frame();
+		}
+	}
+
+	/// <summary>
+	/// Gives the active rivals the speeds, in their order.
+	/// </summary>
+	public static void RivalSpeeds(params float[] speeds)
+	{
+		GameObject[] rivals = Scenes.compCars.Where(c => c.activeSelf).ToArray();
+		for (int i = 0; i < rivals.Length; i++)
+		{
+			rivals[i].GetComponent<UnityStandardAssets.Vehicles.Car.CarAIControl>().speed = speeds[i];
+		}
+	}
+
 	public static GameObject Player
 	{
 		get { return GameObject.FindWithTag("Player"); }
