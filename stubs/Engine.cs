@@ -240,6 +240,7 @@ namespace UnityEngine
 			foreach (GameObject g in old)
 			{
 				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
 			}
 			objects.Clear();
 			invokes.Clear();

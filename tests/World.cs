@@ -13,7 +13,7 @@ static class World
 	public const int Menu = 1, Track = 2;
 
 	/// <summary>
-	/// Saves the prefs (ints or strings), loads the scene and runs its first frame (Start).
+	/// Saves the prefs (ints, floats or strings), loads the scene and runs its first frame (Start).
 	/// </summary>
 	public static void Load(int buildIndex, params (string key, object value)[] prefs)
 	{
@@ -24,6 +24,10 @@ static class World
 			if (value is int i)
 			{
 				PlayerPrefs.SetInt(key, i);
+			}
+			else if (value is float f)
+			{
+				PlayerPrefs.SetFloat(key, f);
 			}
 			else
 			{
@@ -56,6 +60,28 @@ static class World
 		{
 			rivals[i].GetComponent<UnityStandardAssets.Vehicles.Car.CarAIControl>().speed = speeds[i];
 		}
+	}
+
+	/// <summary>
+	/// Holds the keys, releases the last one and runs that frame; then lets the others go.
+	/// </summary>
+	public static void Keys(params KeyCode[] keys)
+	{
+		foreach (KeyCode key in keys)
+		{
+			Engine.Press(key);
+		}
+		Engine.Release(keys[keys.Length - 1]);
+		Engine.Step();
+		foreach (KeyCode key in keys.Take(keys.Length - 1))
+		{
+			Engine.Release(key);
+		}
+	}
+
+	public static int Scene
+	{
+		get { return SceneManager.GetActiveScene().buildIndex; }
 	}
 
 	public static GameObject Player
