@@ -70,8 +70,6 @@ namespace UnityEngine
 		public static readonly List<string> OpenedURLs = new List<string>();
 		/// <summary>What GUI.DrawTexture drew in the last frame.</summary>
 		public static readonly List<(Rect rect, Texture texture)> Drawn = new List<(Rect rect, Texture texture)>();
-		/// <summary>Exceptions thrown by scripts; like Unity, the frame goes on after logging them.</summary>
-		public static readonly List<Exception> Errors = new List<Exception>();
 
 		/// <summary>
 		/// A scene, as its scene file would hold it: build makes its objects.
@@ -191,7 +189,6 @@ namespace UnityEngine
 			click = pendingClick = null;
 			OpenedURLs.Clear();
 			Drawn.Clear();
-			Errors.Clear();
 			PlayerPrefs.DeleteAll();
 			Screen.SetResolution(1280, 720, false, 60);
 			AudioListener.volume = 1f;
@@ -322,7 +319,7 @@ namespace UnityEngine
 
 		internal static GameObject Clone(GameObject original, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(original.name + (map.Count == 0 ? "(Clone)" : ""));
+			var copy = new GameObject(original.name);
 			copy.tag = original.tag;
 			copy.active = original.active;
 			map[original] = copy;
@@ -573,9 +570,11 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// Like Unity, a script's exception is logged and the frame goes on.
+		/// </summary>
 		static void Log(Exception e)
 		{
-			Errors.Add(e);
 			Console.Error.WriteLine(e);
 		}
 	}

@@ -70,6 +70,7 @@ namespace UnityEngine
 		{
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Engine.Clone(original, map);
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			Engine.Wake(copy);
@@ -83,10 +84,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool live;
 		[NonSerialized] internal bool active = true;
 		public string tag = "Untagged";
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name, params Type[] components)
 		{

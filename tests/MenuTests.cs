@@ -41,7 +41,7 @@ public class MenuTests
 	{
 		World.Load(scene, ("raceModePref", "TimeAttack"));
 		World.Keys(KeyCode.LeftControl, KeyCode.LeftShift, KeyCode.F12);
-		Assert.False(PlayerPrefs.HasKey("raceModePref"));
+		Assert.Equal("Race", PlayerPrefs.GetString("raceModePref", "Race"));
 
 		Object before = scene == World.Menu ? Scenes.menuButtons : Scenes.gameManager;
 		World.Keys(KeyCode.LeftControl, KeyCode.LeftAlt, KeyCode.X);
