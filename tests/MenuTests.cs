@@ -201,11 +201,9 @@ public class MenuTests
 	public void PlayersCarIsPaintedFromPrefsElseTheModelsDefault()
 	{
 		World.Load(World.Track, ("selectedCarPref", 0), ("redColorFordGT", 0.5f), ("greenColorFordGT", 0.25f));
-		Color paint = World.Player.transform.GetComponentsInChildren(typeof(MeshRenderer)).Cast<Renderer>().Single().material.color;
-		Assert.Equal(new Color(0.5f, 0.25f, 0f), paint);
+		Assert.Equal(new Color(0.5f, 0.25f, 0f), World.PlayerBody.material.color);
 
 		World.Load(World.Track, ("selectedCarPref", 9));
-		paint = World.Player.transform.GetComponentsInChildren(typeof(MeshRenderer)).Cast<Renderer>().Single().material.color;
-		Assert.Equal(new Color(0f, .298f, .698f), paint);
+		Assert.Equal(new Color(0f, .298f, .698f), World.PlayerBody.material.color);
 	}
 }

@@ -26,7 +26,7 @@ public class TrackTests
 		World.Keys(KeyCode.B);
 		Assert.True(mirror.enabled);
 		Assert.Equal(1, PlayerPrefs.GetInt("renderMirrorPref"));
-		Renderer body = World.Player.transform.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().Single();
+		Renderer body = World.PlayerBody;
 		mirror.GetComponent<RearViewMirrorCam>().Renderers = new[] { body };
 		Engine.Step();
 		Assert.DoesNotContain(body, mirror.rendered);

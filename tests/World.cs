@@ -89,6 +89,14 @@ static class World
 		get { return GameObject.FindWithTag("Player"); }
 	}
 
+	/// <summary>
+	/// The renderer of the player's car body.
+	/// </summary>
+	public static Renderer PlayerBody
+	{
+		get { return Player.transform.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().Single(); }
+	}
+
 	public static int ActiveRivals
 	{
 		get { return Scenes.compCars.Count(c => c.activeSelf); }
