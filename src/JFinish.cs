@@ -193,7 +193,7 @@ public class JFinish : MonoBehaviour {
     
     void OnTriggerEnter(Collider colInfo)
     {
-        if (colInfo.attachedRigidbody != who)
+        if (colInfo.attachedRigidbody != who || raceFinished)
         {
             return;
         }
@@ -317,11 +317,13 @@ public class JFinish : MonoBehaviour {
     }
 
     /// <summary>
-    /// t is in seconds. Example: 75.256 gives 1, 15 and round(25.6) = 26, so "1:15.26".
+    /// t is in seconds, rounded to hundredths first. Example: 75.256 gives 75.26, so "1:15.26";
+    /// 59.996 gives "1:00.00".
     /// </summary>
     string FormatTimeSec(float t)
     {
         // Format the time for display
+        t = Mathf.RoundToInt(t * 100) / 100f;
 
         int minutes = (int)(t / 60);
 

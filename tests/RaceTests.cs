@@ -148,6 +148,10 @@ public class RaceTests
 		string total = finish.totalTimeCounter.text;
 		World.PlayUntil(62f);
 		Assert.Equal(total, finish.totalTimeCounter.text);
+
+		// The player drives on past the finish: no further lap counts.
+		World.PlayUntil(90f);
+		Assert.Equal(3, finish.round);
 	}
 
 	[Fact]
@@ -237,6 +241,10 @@ public class RaceTests
 		Assert.Equal("1/2", Scenes.finish.lapNumberCounter.text);
 		Assert.Equal("0:01.00", Scenes.finish.totalTimeCounter.text);
 		Assert.Equal(0f, Scenes.finish.bestLapTimeContainer.alpha);
+
+		// Hundredths that round up to a whole second carry into the seconds.
+		Engine.Step(0.996f);
+		Assert.Equal("0:02.00", Scenes.finish.totalTimeCounter.text);
 	}
 
 	[Fact]
