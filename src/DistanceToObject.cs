@@ -20,21 +20,21 @@ public class DistanceToObject : MonoBehaviour {
 
 	void DistanceToProjectors(){
 	
-	Vector3 parentTransform = myTransform.position;
+	Vector3 parentPosition = myTransform.position;
 		
 
 	foreach(GameObject blobShadowController in AIblobShadowControllers){
 
-		Vector3 relativePoint2 = blobShadowController.transform.position-parentTransform;
+		Vector3 relativePoint = blobShadowController.transform.position-parentPosition;
 
 
 		// Forward is unit length, so above -2.5 also keeps controllers up to 2.5 units behind.
-		float relativeLocFacing2 = Vector3.Dot(relativePoint2,myTransform.forward); // if you are to the front or back of parent
+		float relativeLocFacing = Vector3.Dot(relativePoint,myTransform.forward); // if you are to the front or back of parent
 
 		// Below 30 means within about 54.8 units, since 54.8² / 100 ≈ 30.
-		float blobShadowDistance = relativePoint2.sqrMagnitude/100;
+		float blobShadowDistance = relativePoint.sqrMagnitude/100;
 		
-		if(blobShadowDistance < 30 && relativeLocFacing2 > -2.5f)
+		if(blobShadowDistance < 30 && relativeLocFacing > -2.5f)
 		{
 		
 			blobShadowController.gameObject.SetActive(true);

@@ -58,7 +58,7 @@ public class GameManager : MonoBehaviour
 	private WaypointProgressTracker waypointPT10;
 	private WaypointProgressTracker waypointPT11;
 	
-	private float Player;
+	private float PlayerFloat;
 	private float compCar1Float;
 	private float compCar2Float;
 	private float compCar3Float;
@@ -295,7 +295,7 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	public void UpdatePosition()
 	{
-		Player = waypointPT0.progressDistance;
+		PlayerFloat = waypointPT0.progressDistance;
 		compCar1Float = waypointPT1.progressDistance;
 		compCar2Float = waypointPT2.progressDistance;
 		compCar3Float = waypointPT3.progressDistance;
@@ -310,7 +310,7 @@ public class GameManager : MonoBehaviour
 		
 		myArrayList = new ArrayList();
 		
-		myPlayer = new RaceCar(Player, "Player");
+		myPlayer = new RaceCar(PlayerFloat, "Player");
 		
 		mycompCar1 = new RaceCar(compCar1Float, "compCar1");
 		mycompCar2 = new RaceCar(compCar2Float, "compCar2");
