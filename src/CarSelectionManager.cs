@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class CarSelectionManager : MonoBehaviour {
   int currLoadedLevel;
-  public CarSelectionManager() { }
 
   void Start() {
     currLoadedLevel = SceneManager.GetActiveScene().buildIndex;

@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class EnableGameManagerScript : MonoBehaviour {
   GameManager script;
-  public EnableGameManagerScript() { }
   private void Start() {
     script = this.gameObject.GetComponent("GameManager") as GameManager;
     // Polls every 0.15 s; once the race starts, enables GameManager and stops itself.

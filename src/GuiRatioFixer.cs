@@ -5,7 +5,7 @@ public class GuiRatioFixer : MonoBehaviour
 	public float m_NativeRatio = 1.777778f;
 
 	void  Start (){
-		var  screenRatio  = (float)Screen.width / (float)Screen.height;
+		var  screenRatio  = (float)Screen.width / Screen.height;
 		var  scale  = transform.localScale;
 		// Widens x on narrower screens, once at Start: on 4:3 the scale grows by 1.7778/1.3333 ≈
 		// 1.33.

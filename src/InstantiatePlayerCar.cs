@@ -17,7 +17,7 @@ public class InstantiatePlayerCar : MonoBehaviour {
 	/// Spawning in Awake means the car exists before Start runs on objects loaded with the scene.
 	/// </summary>
 	void  Awake (){
-	player_carsScript = player_cars.GetComponent <PlayerCars>() as PlayerCars ;
+	player_carsScript = player_cars.GetComponent <PlayerCars>() ;
 	selectedCarPref = PlayerPrefs.GetInt("selectedCarPref", 0);
 	
 	if(Dev == false){

@@ -312,7 +312,7 @@ public class JFinish : MonoBehaviour {
 
         int mins = ((t % 3600000) / 60000);
         int secs = ((t % 3600000) % 60000) / 1000;
-        int msecs = Mathf.RoundToInt(t % 1000);
+        int msecs = t % 1000;
         return string.Format("{0:0}:{1:00}.{2:000}", mins, secs, msecs);
     }
 

@@ -13,8 +13,7 @@ public class RaceMode : MonoBehaviour {
 	if(PlayerPrefs.GetString("raceModePref", "Race") == "TimeAttack"){
 	
 	 for (int i=0; i < compCars.Length; i++) {                    
-            GameObject comp = compCars[i];
-			comp.SetActive(false);
+			compCars[i].SetActive(false);
 			}
 	 
 	positionCounter.text = "1/1";
